@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Groups clips by volume setting.
+/// </summary>
+public enum AudioType
+{
+    None,
+    Sound,
+    Music,
+}

@@ -1,0 +1,9 @@
+public static class LevelEditHelper {
+    /// <summary>
+    /// Returns the data loaded by the last ChangeLevel. It is null before that runs, or when the
+    /// level file is missing.
+    /// </summary>
+    public static LevelData GetCurrentLevelData () {
+        return LevelEditManager.instance.currentLevelData;
+    }
+}
