@@ -67,8 +67,9 @@ public class LevelSelectManager : BaseMonoBehaviour, IWindowEventListener {
 
 		int levelsPerPage = numRow * numCol;
 		// The page containing the current level opens first. For example, level 17 with 15 levels
-		// per page opens page 1.
-		SwitchPage (Singleton<LevelTransition>.instance.GetCurrentLevelIndex () / levelsPerPage);
+		// per page opens page 1. Before LevelTransition.Start the index is LevelRoot's placeholder
+		// (-69), which has no page, so page 0 opens until the window is opened.
+		SwitchPage (Mathf.Max (0, Singleton<LevelTransition>.instance.GetCurrentLevelIndex ()) / levelsPerPage);
 
 		btnOpenLevelSelect.onClick.AddListener (OpenLevelSelect);
 		btnCloseLevelSelect.onClick.AddListener (CloseLevelSelect);

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UI, events, event system and scene manager, written for this project.
 // Nothing is drawn: the UI components keep their values; a click goes through
-// EventSystem.Click (pointer down, up, then click), which a Graphic that catches rays on a canvas
-// drawn above the target blocks.
+// EventSystem.Click (pointer down, up, then click), which a full-screen Image that catches rays
+// on a canvas drawn above the target blocks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,13 +48,29 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-    public class EventSystem : Behaviour
+    /// <summary>Hands pointer events to the UI. The pointer is over the topmost full-screen Image
+    /// that catches rays (the highest canvas order, then the last made); it gets enter and exit.</summary>
+    public class EventSystem : MonoBehaviour
     {
+        GameObject hovered;
+
+        void Update()
+        {
+            GameObject top = Topmost();
+            if (top == hovered) return;
+            PointerEventData data = new PointerEventData(this);
+            if (hovered != null) foreach (IPointerExitHandler h in hovered.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
+            hovered = top;
+            if (top != null) foreach (IPointerEnterHandler h in top.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
+        }
+
         /// <summary>Presses and releases the pointer on a live object, as a tap on it would.
-        /// Returns false when the object is not live or a ray-catching graphic above it blocks.</summary>
+        /// Returns false when the object is not live or a full-screen graphic above it blocks.</summary>
         public static bool Click(GameObject target)
         {
-            if (target == null || !target.activeInHierarchy || IsBlocked(target)) return false;
+            if (target == null || !target.activeInHierarchy) return false;
+            GameObject top = Topmost();
+            if (top != null && Order(top) > Order(target)) return false;
             PointerEventData data = new PointerEventData(null);
             foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
             foreach (IPointerUpHandler h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
@@ -68,15 +84,17 @@ namespace UnityEngine.EventSystems
             return c != null ? c.sortingOrder : 0;
         }
 
-        static bool IsBlocked(GameObject target)
+        static GameObject Topmost()
         {
-            int order = Order(target);
+            GameObject top = null;
             foreach (GameObject go in Host.AllObjects())
             {
-                Graphic g = go.GetComponent<Graphic>();
-                if (g != null && g.enabled && g.raycastTarget && Order(go) > order) return true;
+                Image g = go.GetComponent<Image>();
+                RectTransform rect = go.transform as RectTransform;
+                if (g == null || !g.enabled || !g.raycastTarget || rect == null || rect.sizeDelta.x < 1920 || rect.sizeDelta.y < 1080) continue;
+                if (top == null || Order(go) >= Order(top)) top = go;
             }
-            return false;
+            return top;
         }
     }
 }

@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Scene 1, the level editor, built as the engine would load it: the editor with its level
+/// builder, the data manager, the same pools, the level number and the Next, Previous and Save
+/// buttons.
+/// </summary>
+public static class EditorScene
+{
+    public static void Build()
+    {
+        Make.Add<MessengerHelper>(Make.Obj("MessengerHelper", null));
+
+        GameObject camera = Make.Obj("Main Camera", null);
+        camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 0, -10);
+        Make.Add<Camera>(camera).orthographicSize = 5;
+        FixCamera fixCamera = Make.Add<FixCamera>(camera);
+        fixCamera.desireWidth = 16;
+        fixCamera.bottomAnchor = -4.5f;
+
+        GameObject managers = Make.Obj("LevelEditor", null);
+        Make.Add<LevelDataManager>(managers);
+        Make.Add<PoolingSystem>(managers).startupPools = Prefabs.Pools();
+        LevelBuilder builder = Make.Add<LevelBuilder>(managers);
+        builder.allLevelData = new LevelData[0];
+        builder.OnValidate();
+        LevelEditManager editor = Make.Add<LevelEditManager>(managers);
+        Make.Add<ListLevelUtils>(managers);
+
+        Canvas canvas = Make.Canvas("Canvas", 0);
+        editor.txtLevel = Make.Text("LevelText", canvas.transform, "", 0, 480);
+        EditorButton("PreviousLevelButton", canvas.transform, -200, () => editor.ChangeLevel(-1));
+        EditorButton("NextLevelButton", canvas.transform, 200, () => editor.ChangeLevel(1));
+        EditorButton("SaveButton", canvas.transform, 400, editor.SaveLevel);
+    }
+
+    static void EditorButton(string name, Transform parent, float x, UnityEngine.Events.UnityAction onClick)
+    {
+        GameObject go = Make.Ui(name, parent, x, 480, 120, 80);
+        Make.Add<Image>(go);
+        Make.Add<Button>(go).onClick.AddListener(onClick);
+    }
+}
