@@ -60,6 +60,9 @@ public static class GameScene
         rate.rateGameSprite = Make.Sprite("rate", 100, 100);
         rate.suggestRateGameAtLevel = 3;
 
+        // The ball starts (and hides itself) before the carousel's Start reports the level ready.
+        BuildSlingshot();
+
         // The carousel: three level roots; LevelBuilder's level list as the editor stored it.
         GameObject transitionObj = Make.Obj("LevelTransition", null);
         LevelBuilder builder = Make.Add<LevelBuilder>(transitionObj);
@@ -76,8 +79,6 @@ public static class GameScene
         GameObject background = Make.Obj("Background", null);
         BackgroundParallax parallax = Make.Add<BackgroundParallax>(background);
         parallax.backgroundLayers = new[] { Layer("Mountains", background.transform, 0.3f, 0), Layer("Clouds", background.transform, 0.6f, 0.2f) };
-
-        BuildSlingshot();
 
         Canvas hud = Make.Canvas("Canvas", 0);
         GameObject touchArea = Make.Ui("TouchArea", hud.transform, 0, 0, 1920, 1080);

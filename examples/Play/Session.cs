@@ -31,22 +31,21 @@ public static class Session
         for (float t = 0; t < seconds - FrameTime / 2; t += FrameTime) Frame();
     }
 
-    static Vector2 ToScreen(float x, float y) { return Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)); }
-
-    /// <summary>Press at (x1, y1) in world units, move in steps to (x2, y2), release, then run the
-    /// frames that follow.</summary>
-    public static void Drag(float x1, float y1, float x2, float y2, float after = 4f)
+    /// <summary>Puts the mouse at (x, y) in world units, held or not, and runs a frame.</summary>
+    public static void Mouse(float x, float y, bool held)
     {
-        Host.SetMouse(ToScreen(x1, y1), true);
+        Host.SetMouse(Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)), held);
         Frame();
-        const int steps = 10;
+    }
+
+    /// <summary>Press at (x1, y1) in world units, move in steps (a frame each) to (x2, y2),
+    /// release, then run the frames that follow.</summary>
+    public static void Drag(float x1, float y1, float x2, float y2, float after = 4f, int steps = 10)
+    {
+        Mouse(x1, y1, true);
         for (int i = 1; i <= steps; i++)
-        {
-            Host.SetMouse(ToScreen(Mathf.Lerp(x1, x2, (float)i / steps), Mathf.Lerp(y1, y2, (float)i / steps)), true);
-            Frame();
-        }
-        Host.SetMouse(ToScreen(x2, y2), false);
-        Frame();
+            Mouse(Mathf.Lerp(x1, x2, (float)i / steps), Mathf.Lerp(y1, y2, (float)i / steps), true);
+        Mouse(x2, y2, false);
         Wait(after);
     }
 

@@ -27,7 +27,11 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { objects.Add(go); }
         internal static List<GameObject> Objects() { objects.RemoveAll(o => o.destroyed); return new List<GameObject>(objects); }
-        public static IEnumerable<GameObject> AllObjects() { return Objects().Where(o => o.activeInHierarchy); }
+        /// <summary>The live objects (or all scene objects, inactive ones too), in creation order.</summary>
+        public static IEnumerable<GameObject> AllObjects(bool includeInactive = false)
+        {
+            return Objects().Where(o => includeInactive ? !o.transform.root.gameObject.isAsset : o.activeInHierarchy);
+        }
 
         #region Scenes
         public static void RegisterScene(int buildIndex, string name, Action build)
@@ -51,11 +55,11 @@ namespace UnityEngine
         /// scene load does. Prefabs made inside stay asleep.</summary>
         public static void Build(Action build)
         {
-            int first = objects.Count;
+            HashSet<GameObject> before = new HashSet<GameObject>(objects);
             building++;
             try { build(); }
             finally { building--; }
-            foreach (GameObject go in objects.Skip(first).ToList())
+            foreach (GameObject go in objects.Where(o => !before.Contains(o)).ToList())
                 if (!go.destroyed && go.activeInHierarchy && !go.awoken) Activate(go);
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,22 @@ public abstract class GameTest : IDisposable
     {
         return Session.Find(name).GetComponent<T>();
     }
+
+    /// <summary>The live components of this type that sit in the camera's view.</summary>
+    protected static List<T> InView<T>() where T : Component
+    {
+        return Host.AllObjects().Select(g => g.GetComponent<T>())
+            .Where(c => c != null && Mathf.Abs(c.transform.position.x) < 8).ToList();
+    }
+
+    protected static GameObject Ball { get { return Host.AllObjects(true).Single(g => g.name == "Ball"); } }
+
+    protected static void Near(Vector2 expected, Vector2 actual, float tolerance = 0.01f)
+    {
+        Assert.True(Vector2.Distance(expected, actual) <= tolerance, "Expected " + expected + ", got " + actual);
+    }
+
+    protected static int Focus { get { return LevelTransition.instance.GetCurrentLevelIndex(); } }
 
     public void Dispose()
     {
