@@ -51,7 +51,7 @@ public static class GameScene
         gameManager.sprExit = Make.Sprite("exit", 100, 100);
         Make.Add<AdsManager>(managers);
         ShowAdsScript showAds = Make.Add<ShowAdsScript>(managers);
-        showAds.startShowAdsRate = 30; showAds.increaseShowAdRate = 30; showAds.maxShowAdsRate = 120;
+        showAds.startShowAdsRate = 30; showAds.increaseShowAdRate = 30; showAds.maxShowAdsRate = 60;
         SocialHelper social = Make.Add<SocialHelper>(managers);
         social.shareTitle = "Slingshot Puzzle";
         social.shareMessage = "I am playing Slingshot Puzzle, can you beat my score?";
@@ -194,6 +194,7 @@ public static class GameScene
         Toggle toggle = Make.Add<Toggle>(go);
         on = Make.Image(name + "On", go.transform).gameObject;
         off = Make.Image(name + "Off", go.transform).gameObject;
+        Make.Add<ButtonPushScript>(go);
         return toggle;
     }
 
@@ -267,7 +268,7 @@ public static class GameScene
         manager.levelButton = buttonPrefab;
         manager.pageKnob = knobPrefab;
         manager.knobHorizontalDistance = 40;
-        manager.numCol = 5; manager.numRow = 3;
+        manager.numCol = 4; manager.numRow = 1;
         manager.horizontalDistance = 140; manager.verticleDistance = 140;
         manager.swithPageButtonDistance = 60;
         manager.rootLevelButtons = Make.Ui("LevelButtons", panel.transform).transform;

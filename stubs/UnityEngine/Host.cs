@@ -86,6 +86,8 @@ namespace UnityEngine
             quitRequested = false;
             Time.Reset();
             Input.Reset();
+            Application.requests.Clear();
+            AndroidJavaObject.created.Clear();
         }
         #endregion
 

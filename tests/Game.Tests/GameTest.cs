@@ -19,8 +19,12 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "persistent", GetType().Name));
+        string data = Path.Combine(AppContext.BaseDirectory, "persistent", GetType().Name);
+        if (Directory.Exists(data)) Directory.Delete(data, true);
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
         Host.Reset();
+        Screen.SetResolution(1920, 1080, false);
+        LocalNotification.pending.Clear();
         PlayerPrefs.DeleteAll();
         GoogleMobileAds.Api.AdRequest.testFill = false;
         listener = (text, stack, type) => log.Add(text);
