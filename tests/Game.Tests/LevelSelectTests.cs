@@ -11,9 +11,10 @@ public class LevelSelectTests : GameTest
     [Fact]
     public void WindowShowsTheFocusPageAndALevelButtonJumpsThere()
     {
-        Reached(3);
+        Reached(4);
         DataManager.SaveLevelState(1, LevelState.GOOD);
         DataManager.SaveLevelState(2, LevelState.INCREDIBLE);
+        DataManager.SaveLevelState(3, LevelState.PERFECT);
         DataManager.SetLastestLevel(2);
         StartGame();
 
@@ -24,12 +25,12 @@ public class LevelSelectTests : GameTest
         Assert.Equal(Vector3.one, panel.transform.localScale);
         Assert.False(LevelTransition.instance.enabled);
         LevelButton[] buttons = Buttons();
-        Assert.Equal(new[] { "level_home", "level_good", "level_incredible", "level_normal" }, buttons.Select(Style));
+        Assert.Equal(new[] { "level_home", "level_good", "level_incredible", "level_perfect" }, buttons.Select(Style));
         Near(buttons[2].transform.position, Session.Find("FocusLevel").transform.position);
 
         Session.Click("NextPageButton");
-        Assert.Equal(new[] { "level_locked", "level_locked", "level_locked" }, buttons.Where(b => b.gameObject.activeSelf).Select(Style));
-        Assert.False(buttons[0].t_button.interactable);
+        Assert.Equal(new[] { "level_normal", "level_locked", "level_locked" }, buttons.Where(b => b.gameObject.activeSelf).Select(Style));
+        Assert.False(buttons[1].t_button.interactable);
         Assert.Null(Session.Find("FocusLevel"));
         Near(Session.Find("PageKnob", 1).GetComponent<RectTransform>().anchoredPosition, Session.Find("PageKnobFocus").GetComponent<RectTransform>().anchoredPosition);
         Assert.Null(Session.Find("NextPageButton"));
