@@ -31,6 +31,13 @@ public class GameManager : Singleton<GameManager> {
 			isPlayedBGMusic = true;
 		}
 		PushNotification ();
+		// Signs the player in to the leaderboard service; the answer picks the callback.
+		Social.localUser.Authenticate (success => {
+			if (success)
+				OnLoginOK ();
+			else
+				OnLoginFailed ();
+		});
 	}
 
 	/// <summary>

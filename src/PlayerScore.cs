@@ -37,8 +37,13 @@ public class PlayerScore : MonoBehaviour
         SocialHelper.instance.ShareImage();
     }
 
+    /// <summary>
+    /// Reports the medal total to the leaderboard, then shows it. The service refuses the report
+    /// while nobody is signed in.
+    /// </summary>
     private void OnClickLeaderboard()
     {
-
+        Social.ReportScore(GameProgress.GetGameScore(), GPGSIds.leaderboard_most_ridiculous_players, success => { });
+        Social.ShowLeaderboardUI();
     }
 }

@@ -88,6 +88,7 @@ namespace UnityEngine
             Input.Reset();
             Application.requests.Clear();
             AndroidJavaObject.created.Clear();
+            Social.Reset();
         }
         #endregion
 

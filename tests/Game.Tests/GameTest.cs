@@ -27,6 +27,7 @@ public abstract class GameTest : IDisposable
         LocalNotification.pending.Clear();
         PlayerPrefs.DeleteAll();
         GoogleMobileAds.Api.AdRequest.testFill = false;
+        Social.allowSignIn = false;
         listener = (text, stack, type) => log.Add(text);
         Application.logMessageReceived += listener;
     }
