@@ -6,6 +6,9 @@ public class BaseObject : BaseMonoBehaviour
 	public override void Awake()
 	{
 		base.Awake();
+		// The level editor's save and level change reach every level object.
+		Messenger.AddListener(GameEvent.LevelEdit_Save, SaveObject);
+		Messenger.AddListener(GameEvent.LevelEdit_ChangeLevel, OnChangeLevel);
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.IO;
 using BRIVONOR;
 using UnityEngine;
 
@@ -41,15 +42,27 @@ public class LevelDataManager : Singleton<LevelDataManager> {
         return levelData;
     }
 
+    /// <summary>
+    /// Writes the level's file; a null levelData creates a new empty level. Unity's editor would
+    /// go through AssetDatabase, here the file is written directly.
+    /// </summary>
     private void SaveLevelData (LevelData levelData, int level) {
+        if (levelData == null) {
+            levelData = ScriptableObject.CreateInstance<LevelData>();
+            levelData.levelID = level;
+        }
+        File.WriteAllText(dataFolderPath + "Level_" + level + ".json", JsonUtility.ToJson(levelData));
+        WriteLevelDataCount();
     }
 
     public void RefreshLevelData(LevelData levelData) {
         if (levelData == null)
             return;
+        SaveLevelData(levelData, levelData.levelID);
     }
 
     public static void WriteLevelDataCount () {
+        File.WriteAllText("Assets/Resources/Count.txt", Directory.GetFiles(dataFolderPath, "Level_*.json").Length.ToString());
     }
 
     /// <summary>

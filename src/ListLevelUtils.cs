@@ -49,6 +49,16 @@ public class ListLevelUtils : MonoBehaviour {
     }
 
     public void SwapLevel () {
+        LevelData levelA = LevelDataHelper.GetLevelData(swapLevelA);
+        LevelData levelB = LevelDataHelper.GetLevelData(swapLevelB);
+        // Each is written to the other's file under its new levelID, then both files are read
+        // back so the loaded data follows its file again.
+        levelA.levelID = swapLevelB;
+        levelB.levelID = swapLevelA;
+        LevelDataHelper.RefreshLevelData(levelA);
+        LevelDataHelper.RefreshLevelData(levelB);
+        LevelDataHelper.GetLevelData(swapLevelA);
+        LevelDataHelper.GetLevelData(swapLevelB);
     }
 
     private void AscendLevel () {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Scene 1, the level editor, built as the engine would load it: the editor with its level
 /// builder, the data manager, the same pools, the level number and the Next, Previous and Save
-/// buttons.
+/// buttons; SwapButton runs ListLevelUtils.SwapLevel on levels 1 and 2.
 /// </summary>
 public static class EditorScene
 {
@@ -27,13 +27,17 @@ public static class EditorScene
         builder.allLevelData = new LevelData[0];
         builder.OnValidate();
         LevelEditManager editor = Make.Add<LevelEditManager>(managers);
-        Make.Add<ListLevelUtils>(managers);
+        ListLevelUtils utils = Make.Add<ListLevelUtils>(managers);
+        utils.swapLevelA = 1;
+        utils.swapLevelB = 2;
 
         Canvas canvas = Make.Canvas("Canvas", 0);
         editor.txtLevel = Make.Text("LevelText", canvas.transform, "", 0, 480);
         EditorButton("PreviousLevelButton", canvas.transform, -200, () => editor.ChangeLevel(-1));
         EditorButton("NextLevelButton", canvas.transform, 200, () => editor.ChangeLevel(1));
         EditorButton("SaveButton", canvas.transform, 400, editor.SaveLevel);
+        // Stands for the inspector's context menu on ListLevelUtils.
+        EditorButton("SwapButton", canvas.transform, 600, utils.SwapLevel);
     }
 
     static void EditorButton(string name, Transform parent, float x, UnityEngine.Events.UnityAction onClick)
