@@ -44,7 +44,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        class Entry { public Object asset; public DateTime written; }
+        class Entry { public Object asset; public string content; }
         static readonly Dictionary<string, Entry> cache = new Dictionary<string, Entry>();
 
         public static string Root { get { return Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Resources"); } }
@@ -56,11 +56,10 @@ namespace UnityEngine
             bool text = typeof(TextAsset).IsAssignableFrom(typeof(T));
             string file = Path.Combine(Root, path + (text ? ".txt" : ".json"));
             if (!File.Exists(file)) return null;
-            DateTime written = File.GetLastWriteTimeUtc(file);
+            string content = File.ReadAllText(file);
             string key = typeof(T).FullName + ":" + path;
             Entry e;
-            if (cache.TryGetValue(key, out e) && e.written == written && e.asset) return (T)e.asset;
-            string content = File.ReadAllText(file);
+            if (cache.TryGetValue(key, out e) && e.content == content && e.asset) return (T)e.asset;
             if (e == null || !e.asset)
             {
                 e = new Entry();
@@ -70,7 +69,7 @@ namespace UnityEngine
             }
             if (text) ((TextAsset)e.asset).content = content;
             else JsonUtility.FromJsonOverwrite(content, e.asset);
-            e.written = written;
+            e.content = content;
             return (T)e.asset;
         }
     }
@@ -116,13 +115,9 @@ namespace UnityEngine
             List<FieldInfo> result = new List<FieldInfo>();
             for (Type t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(ScriptableObject); t = t.BaseType)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (!IsSerializable(f.FieldType)) continue;
-                    result.Insert(0, f);
-                }
+                // Base class fields come first, each class's in declaration order.
+                result.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(f => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && IsSerializable(f.FieldType)));
             }
             return result;
         }

@@ -18,10 +18,8 @@ public class EditorTests : GameTest
         {
             for (int i = 0; i < paths.Length; i++)
             {
-                if (kept[i] == null) { File.Delete(paths[i]); continue; }
-                File.WriteAllText(paths[i], kept[i]);
-                // A write time of its own, so Resources reads the file again.
-                File.SetLastWriteTimeUtc(paths[i], DateTime.UtcNow.AddSeconds(1));
+                if (kept[i] == null) File.Delete(paths[i]);
+                else File.WriteAllText(paths[i], kept[i]);
             }
         }
     }
