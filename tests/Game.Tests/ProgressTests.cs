@@ -26,5 +26,12 @@ public class ProgressTests : GameTest
         Assert.Equal("Game Progress: 20%", Get<Text>("ProgressText").text);
         Assert.Equal(0.2f, Get<Image>("ProgressBar").fillAmount, 3);
         Assert.Equal("3", Get<Text>("ScoreText").text);
+
+        // A lower state saved over a rating takes its medals back.
+        Session.Wait(0.5f);
+        Session.Click("CloseScoreButton");
+        Session.Wait(0.5f);
+        Session.Click("UnlockAllButton");
+        Assert.Equal(0, DataManager.numGoodMedal + DataManager.numPerfectMedal + DataManager.numIncredibleMedal);
     }
 }

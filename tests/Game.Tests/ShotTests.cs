@@ -39,6 +39,8 @@ public class ShotTests : GameTest
         Assert.False(drawer.real_lineRenderer.enabled);
         Near(new Vector2(-4, 1), drawer.fadeBall_transform.position);
         Assert.Contains("[Audio] play slingshot", log);
+        Session.Wait(0.6f);
+        Assert.Equal(0.3f, drawer.ghost_lineRenderer.startColor.a, 3);
     }
 
     [Fact]
