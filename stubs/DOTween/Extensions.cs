@@ -17,15 +17,12 @@ namespace DG.Tweening
                 endValue, duration, V3Diff, V3Add);
         }
 
-        /// <summary>Interpolates euler angles. Fast takes the short way round each axis; the others use
-        /// the plain difference (the *AxisAdd modes treat endValue as an offset).</summary>
+        /// <summary>Interpolates euler angles. Fast takes the short way round each axis.</summary>
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             System.Func<Vector3, Vector3, Vector3> diff = V3Diff;
             if (mode == RotateMode.Fast)
                 diff = (end, start) => new Vector3(Shortest(end.x - start.x), Shortest(end.y - start.y), Shortest(end.z - start.z));
-            else if (mode != RotateMode.FastBeyond360)
-                diff = (end, start) => end;
             return new TweenerCore<Vector3>(target, () => target.localEulerAngles, v => target.localRotation = Quaternion.Euler(v),
                 endValue, duration, diff, V3Add);
         }

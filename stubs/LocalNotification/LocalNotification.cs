@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class LocalNotification
 {
-    public enum NotificationExecuteMode { Inexact = 0, Exact = 1, ExactAndAllowWhileIdle = 2 }
+    public enum NotificationExecuteMode { ExactAndAllowWhileIdle = 2 }
 
     public class Pending
     {

@@ -37,7 +37,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) { int v; return Data.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Data[key] = value; Save(); }
-        public static bool HasKey(string key) { return Data.ContainsKey(key); }
         public static void DeleteAll() { Data.Clear(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Data)); }
     }
@@ -137,14 +136,6 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint)
         {
             return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
-        }
-
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type)
-        {
-            object o = JsonConvert.DeserializeObject(json, type, settings);
-            FillNulls(o, 0);
-            return o;
         }
 
         public static void FromJsonOverwrite(string json, object target)

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
+    public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1 }
     public enum ForceMode2D { Force = 0, Impulse = 1 }
 
     public class Rigidbody2D : Component
@@ -45,7 +45,6 @@ namespace UnityEngine
     public class PolygonCollider2D : Collider2D
     {
         readonly List<Vector2[]> paths = new List<Vector2[]> { new Vector2[0] };
-        public int pathCount { get { return paths.Count; } }
         public Vector2[] GetPath(int index) { return paths[index]; }
         public void SetPath(int index, Vector2[] points)
         {
@@ -54,15 +53,13 @@ namespace UnityEngine
         }
     }
 
-    public class AreaEffector2D : Behaviour { public float forceMagnitude; public float forceAngle = 90f; }
+    public class AreaEffector2D : Behaviour { public float forceMagnitude; }
 
     public class Collision2D
     {
         public Collider2D collider;
         public Collider2D otherCollider;
         public Rigidbody2D rigidbody;
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics2D

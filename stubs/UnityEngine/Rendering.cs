@@ -106,9 +106,7 @@ namespace UnityEngine
         readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         readonly Dictionary<int, Color> colors = new Dictionary<int, Color>();
         public void SetFloat(int id, float value) { floats[id] = value; }
-        public float GetFloat(int id) { float v; floats.TryGetValue(id, out v); return v; }
         public void SetColor(int id, Color value) { colors[id] = value; }
-        public Color GetColor(int id) { Color v; colors.TryGetValue(id, out v); return v; }
     }
 
     public class Renderer : Component
@@ -170,14 +168,12 @@ namespace UnityEngine
             return h;
         }
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { lastPlayedState = stateNameHash; }
-        public void Play(string stateName) { Play(StringToHash(stateName)); }
     }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public class Canvas : Behaviour { public int sortingOrder; }

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeScale = 1f;
         public static int frameCount;
-        public static float fixedDeltaTime = 0.02f;
 
         internal static void Advance(float dt)
         {
@@ -61,7 +60,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public static Camera main
@@ -93,14 +91,13 @@ namespace UnityEngine
         }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log }
 
     public static class Debug
     {
         public static void Log(object message) { Write(message, LogType.Log); }
         public static void LogWarning(object message) { Write(message, LogType.Warning); }
         public static void LogError(object message) { Write(message, LogType.Error); }
-        public static void LogException(Exception e) { Write(e, LogType.Exception); }
 
         static void Write(object message, LogType type)
         {
@@ -110,8 +107,6 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { Android = 11 }
-
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -120,8 +115,6 @@ namespace UnityEngine
 
         public static string identifier = "com.example.slingshot";
         public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static int targetFrameRate = -1;
 
         /// <summary>From the variable GAME_DATA_PATH, else the folder "persistent" in the current
         /// directory.</summary>
