@@ -10,22 +10,12 @@ public static class EditorScene
 {
     public static void Build()
     {
-        Make.Add<MessengerHelper>(Make.Obj("MessengerHelper", null));
-
-        GameObject camera = Make.Obj("Main Camera", null);
-        camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 0, -10);
-        Make.Add<Camera>(camera).orthographicSize = 5;
-        FixCamera fixCamera = Make.Add<FixCamera>(camera);
-        fixCamera.desireWidth = 16;
-        fixCamera.bottomAnchor = -4.5f;
+        Make.MessengerAndCamera();
 
         GameObject managers = Make.Obj("LevelEditor", null);
         Make.Add<LevelDataManager>(managers);
         Make.Add<PoolingSystem>(managers).startupPools = Prefabs.Pools();
-        LevelBuilder builder = Make.Add<LevelBuilder>(managers);
-        builder.allLevelData = new LevelData[0];
-        builder.OnValidate();
+        Make.LevelBuilder(managers);
         LevelEditManager editor = Make.Add<LevelEditManager>(managers);
         ListLevelUtils utils = Make.Add<ListLevelUtils>(managers);
         utils.swapLevelA = 1;

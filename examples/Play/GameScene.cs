@@ -10,15 +10,7 @@ public static class GameScene
 {
     public static void Build()
     {
-        Make.Add<MessengerHelper>(Make.Obj("MessengerHelper", null));
-
-        GameObject camera = Make.Obj("Main Camera", null);
-        camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 0, -10);
-        Make.Add<Camera>(camera).orthographicSize = 5;
-        FixCamera fixCamera = Make.Add<FixCamera>(camera);
-        fixCamera.desireWidth = 16;
-        fixCamera.bottomAnchor = -4.5f;
+        Make.MessengerAndCamera();
         Make.Add<EventSystem>(Make.Obj("EventSystem", null));
 
         Canvas coverCanvas = Make.Canvas("SceneController", 100);
@@ -65,9 +57,7 @@ public static class GameScene
 
         // The carousel: three level roots; LevelBuilder's level list as the editor stored it.
         GameObject transitionObj = Make.Obj("LevelTransition", null);
-        LevelBuilder builder = Make.Add<LevelBuilder>(transitionObj);
-        builder.allLevelData = new LevelData[0];
-        builder.OnValidate();
+        Make.LevelBuilder(transitionObj);
         LevelTransition transition = Make.Add<LevelTransition>(transitionObj);
         transition.rootLevels = new System.Collections.Generic.List<LevelRoot>();
         for (int i = 0; i < 3; i++)

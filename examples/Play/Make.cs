@@ -26,6 +26,30 @@ public static class Make
         return go;
     }
 
+    /// <summary>What both scenes start with: the MessengerHelper, and the main camera fitted to a
+    /// width of 16 units with its bottom at y = -4.5.</summary>
+    public static void MessengerAndCamera()
+    {
+        Add<MessengerHelper>(Obj("MessengerHelper", null));
+        GameObject camera = Obj("Main Camera", null);
+        camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 0, -10);
+        Add<Camera>(camera).orthographicSize = 5;
+        FixCamera fixCamera = Add<FixCamera>(camera);
+        fixCamera.desireWidth = 16;
+        fixCamera.bottomAnchor = -4.5f;
+    }
+
+    /// <summary>A LevelBuilder whose level list is what the editor stored: an empty array that
+    /// its OnValidate fills from the level files.</summary>
+    public static LevelBuilder LevelBuilder(GameObject go)
+    {
+        LevelBuilder builder = Add<LevelBuilder>(go);
+        builder.allLevelData = new LevelData[0];
+        builder.OnValidate();
+        return builder;
+    }
+
     public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
 
     public static Sprite Sprite(string name, int widthPx, int heightPx)

@@ -52,21 +52,23 @@ namespace GoogleMobileAds.Api
         public void Hide() { isShowing = false; Debug.Log("[Ads] banner hide"); }
     }
 
-    public class InterstitialAd
+    /// <summary>What the interstitial and the rewarded video share: loading, and the start of a show.</summary>
+    public class FullScreenAd
     {
-        readonly string adUnitId;
+        readonly string kind;
+        protected string adUnitId;
         bool loaded;
 
-        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+        protected FullScreenAd(string kind) { this.kind = kind; }
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
 
-        public void LoadAd(AdRequest request)
+        protected void Load()
         {
-            Debug.Log("[Ads] interstitial load " + adUnitId + (AdRequest.testFill ? ": filled" : ": no fill"));
+            Debug.Log("[Ads] " + kind + " load " + adUnitId + (AdRequest.testFill ? ": filled" : ": no fill"));
             loaded = AdRequest.testFill;
             if (loaded) { if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty); }
             else if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
@@ -74,50 +76,50 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() { return loaded; }
 
-        public void Show()
+        /// <summary>False when nothing is loaded; else uses up the ad and raises OnAdOpening.</summary>
+        protected bool Open()
         {
-            if (!loaded) return;
+            if (!loaded) return false;
             loaded = false;
-            Debug.Log("[Ads] interstitial show " + adUnitId);
+            Debug.Log("[Ads] " + kind + " show " + adUnitId);
             if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
-            if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+            return true;
         }
+
+        protected void Close() { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); }
     }
 
-    public class RewardBasedVideoAd
+    public class InterstitialAd : FullScreenAd
+    {
+        public InterstitialAd(string adUnitId) : base("interstitial") { this.adUnitId = adUnitId; }
+
+        public void LoadAd(AdRequest request) { Load(); }
+
+        public void Show() { if (Open()) Close(); }
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
     {
         public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
-        bool loaded;
-        string adUnitId;
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
+        RewardBasedVideoAd() : base("rewarded video") { }
+
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.adUnitId = adUnitId;
-            Debug.Log("[Ads] rewarded video load " + adUnitId + (AdRequest.testFill ? ": filled" : ": no fill"));
-            loaded = AdRequest.testFill;
-            if (loaded) { if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty); }
-            else if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            Load();
         }
-
-        public bool IsLoaded() { return loaded; }
 
         public void Show()
         {
-            if (!loaded) return;
-            loaded = false;
-            Debug.Log("[Ads] rewarded video show " + adUnitId);
-            if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
+            if (!Open()) return;
             if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
             if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
-            if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+            Close();
         }
     }
 }
