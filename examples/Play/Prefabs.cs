@@ -108,7 +108,8 @@ public static class Prefabs
         Make.Add<EmptyTransform>(empty);
 
         GameObject sequence = Prefab("SequenceTransform");
-        Make.Add<TransformSequenceObject>(sequence);
+        // A prefab stores an unset array as empty, never null.
+        Make.Add<TransformSequenceObject>(sequence).transformTweens = new TransformTween[0];
 
         GameObject cover = Prefab("CoverImage");
         Make.Add<SpriteRenderer>(cover).sprite = Make.Sprite("cover", 100, 100);

@@ -92,6 +92,15 @@ public class EditorTests : GameTest
             Assert.Equal(6, level.levelID);
             Assert.Empty(level.shootAreaData);
             Assert.Equal("6", File.ReadAllText("Assets/Resources/Count.txt"));
+
+            // A later run builds the created level again, in the editor and beside level 5.
+            Opens(6);
+            Session.Click("PreviousLevelButton");
+            Session.Click("NextLevelButton");
+            Assert.Equal("6", InView<GoalBox>().Single().tmLevelNumber.text);
+            Reached(5);
+            Session.Start();
+            Assert.Equal(5, Focus);
         }, 6);
     }
 
