@@ -1,7 +1,8 @@
 // Stand-in for Unity's 2D physics, written for this project and kept plain: a Dynamic body falls
 // under gravity and moves by its velocity; its circle collider meets box and circle colliders of
 // live objects, sending OnTriggerEnter2D on entering a trigger and OnCollisionEnter2D (to both
-// objects) on touching a solid one, whose motion into it stops.
+// objects) on touching a solid one, whose motion into it stops. An active AreaEffector2D pushes
+// each Dynamic body whose centre lies inside its object's polygon along the effector's up.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -71,12 +72,16 @@ namespace UnityEngine
             List<GameObject> live = Host.AllObjects().ToList();
             List<Collider2D> colliders = live.SelectMany(g => g.GetComponents<Collider2D>())
                 .Where(c => c.enabled && !(c is PolygonCollider2D)).ToList();
+            List<AreaEffector2D> winds = live.Select(g => g.GetComponent<AreaEffector2D>()).Where(e => e != null && e.isActiveAndEnabled).ToList();
             foreach (GameObject go in live)
             {
                 Rigidbody2D body = go.GetComponent<Rigidbody2D>();
                 CircleCollider2D ball = go.GetComponent<CircleCollider2D>();
                 if (body == null || body.bodyType != RigidbodyType2D.Dynamic || dt <= 0) continue;
                 body.velocity += gravity * body.gravityScale * dt;
+                foreach (AreaEffector2D wind in winds)
+                    if (Inside(wind.transform.InverseTransformPoint(go.transform.position), wind.GetComponent<PolygonCollider2D>().GetPath(0)))
+                        body.AddForce(wind.transform.TransformDirection(Vector3.up) * wind.forceMagnitude);
                 Vector2 move = body.velocity * dt;
                 float radius = ball != null ? ball.radius * Mathf.Max(Mathf.Abs(go.transform.lossyScale.x), Mathf.Abs(go.transform.lossyScale.y)) : 0;
                 int steps = Mathf.Max(1, Mathf.CeilToInt(move.magnitude / Mathf.Max(0.05f, radius * 0.5f)));
@@ -117,6 +122,15 @@ namespace UnityEngine
                     if (!body.gameObject.activeInHierarchy) return;
                 }
             }
+        }
+
+        static bool Inside(Vector2 p, Vector2[] path)
+        {
+            bool inside = false;
+            for (int i = 0, j = path.Length - 1; i < path.Length; j = i++)
+                if ((path[i].y > p.y) != (path[j].y > p.y) && p.x < (path[j].x - path[i].x) * (p.y - path[i].y) / (path[j].y - path[i].y) + path[i].x)
+                    inside = !inside;
+            return inside;
         }
 
         static bool Overlap(Vector2 c, float radius, Collider2D other, out Vector2 normal, out float depth)

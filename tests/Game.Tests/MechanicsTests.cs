@@ -42,6 +42,37 @@ public class MechanicsTests : GameTest
         Assert.Equal(-3f, wall.position.x, 2);
     }
 
+    /// <summary>Shoots with this pull and gives the most that the ball's upward speed grows in
+    /// one frame of its flight, before it nears the ground; gravity alone makes it negative.</summary>
+    static float Lift(float pull)
+    {
+        Rigidbody2D ball = Ball.GetComponent<Rigidbody2D>();
+        Session.Drag(-4, 1, -4 - pull, 1 - pull, 0);
+        float most = float.MinValue;
+        for (int i = 0; i < 120 && ball.gameObject.activeSelf && ball.transform.position.y > -3; i++)
+        {
+            float before = ball.velocity.y;
+            Session.Frame();
+            most = Mathf.Max(most, ball.velocity.y - before);
+        }
+        return most;
+    }
+
+    [Fact]
+    public void RunningFanBlowsTheBallUpAndAStoppedOneDoesNot()
+    {
+        // Level 5's automatic fan keeps running through the shot that flies over it.
+        Reached(5);
+        StartGame();
+        Assert.True(Lift(1.4f) > 0);
+        Assert.True(InView<FanScript>().Single().fanWindZoneObj.activeSelf);
+
+        // Level 3's fan waits for its button, so a ball falling through its wind zone falls on.
+        Reached(3);
+        StartGame();
+        Assert.True(Lift(0.5f) < 0);
+    }
+
     [Fact]
     public void PortalSendsTheBallOutOfItsPartnerWithItsVelocityTurned()
     {
