@@ -41,7 +41,14 @@ public static class GameScene
         notifications.notificationBGColor = new Color32(255, 160, 0, 255);
         GameManager gameManager = Make.Add<GameManager>(managers);
         gameManager.sprExit = Make.Sprite("exit", 100, 100);
-        Make.Add<AdsManager>(managers);
+        AdsManager ads = Make.Add<AdsManager>(managers);
+        ads.androidAdsID = new AdsManager.PlatformAdsID
+        {
+            bannerID = "ca-app-pub-ZZZZZZZZZZZZZZZZ/BANNER_ID_C",
+            interstitialID = "ca-app-pub-ZZZZZZZZZZZZZZZZ/INTERSTITIAL_ID_C",
+            rewardedVideoID = "ca-app-pub-ZZZZZZZZZZZZZZZZ/REWARDED_VIDEO_ID_C"
+        };
+        ads.iOSAdsID = ads.androidAdsID;
         ShowAdsScript showAds = Make.Add<ShowAdsScript>(managers);
         showAds.startShowAdsRate = 30; showAds.increaseShowAdRate = 30; showAds.maxShowAdsRate = 60;
         SocialHelper social = Make.Add<SocialHelper>(managers);

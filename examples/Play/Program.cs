@@ -8,7 +8,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Session.Start();
-        Console.WriteLine("Game started. Commands: drag X1 Y1 X2 Y2, click NAME [N], key escape, wait SECONDS, show, scene N, move NAME X Y, quit");
+        Console.WriteLine("Game started. Commands: drag X1 Y1 X2 Y2 [SECONDS], click NAME [N], key escape, wait SECONDS, show, scene N, move NAME X Y, quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {

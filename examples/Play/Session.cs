@@ -18,8 +18,8 @@ public static class Session
     public static void Start(int scene = 0)
     {
         Host.Reset();
-        Host.RegisterScene(0, "Game", GameScene.Build);
-        Host.RegisterScene(1, "LevelEditor", EditorScene.Build);
+        Host.RegisterScene(0, GameScene.Build);
+        Host.RegisterScene(1, EditorScene.Build);
         Host.LoadScene(scene);
         Frame();
     }
@@ -121,7 +121,7 @@ public static class Session
         Func<int, float> f = i => float.Parse(w[i], CultureInfo.InvariantCulture);
         switch (w[0])
         {
-            case "drag": Drag(f(1), f(2), f(3), f(4)); break;
+            case "drag": Drag(f(1), f(2), f(3), f(4), 4f, w.Length > 5 ? (int)Math.Round(f(5) / FrameTime) : 10); break;
             case "click": Click(w[1], w.Length > 2 ? int.Parse(w[2]) : 0); break;
             case "key": Key(w[1] == "escape" ? KeyCode.Escape : (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
             case "wait": Wait(f(1)); break;
@@ -129,7 +129,7 @@ public static class Session
             case "scene": Scene(int.Parse(w[1])); break;
             case "move": Move(w[1], f(2), f(3)); break;
             case "quit": return false;
-            default: Console.WriteLine("Commands: drag X1 Y1 X2 Y2, click NAME [N], key escape, wait SECONDS, show, scene N, move NAME X Y, quit"); break;
+            default: Console.WriteLine("Commands: drag X1 Y1 X2 Y2 [SECONDS], click NAME [N], key escape, wait SECONDS, show, scene N, move NAME X Y, quit"); break;
         }
         return !Host.quitRequested;
     }

@@ -120,18 +120,10 @@ namespace DG.Tweening
             return (t.loop * t.duration + t.position) / (t.loops * t.duration);
         }
 
-        /// <summary>Stops and discards the tween; complete: first jump to the end and call OnComplete.</summary>
+        /// <summary>Stops and discards the tween.</summary>
         public static void Kill(this Tween t, bool complete = false)
         {
             if (t == null || t.killed) return;
-            if (complete)
-            {
-                if (t.loops > 0) t.loop = t.loops - 1;
-                t.position = t.duration;
-                t.Render(t.duration);
-                t.complete = true;
-                t.onComplete?.Invoke();
-            }
             t.KillInternal();
         }
     }

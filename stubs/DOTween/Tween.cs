@@ -29,11 +29,11 @@ namespace DG.Tweening
         /// <summary>For Restart: undoes incremental loops, so the first captured start values apply again.</summary>
         internal abstract void ResetToFirst();
 
-        /// <summary>Shows the tween at position pos of the current loop, mirrored on odd Yoyo loops.</summary>
+        /// <summary>Shows the tween at position pos of the current loop.</summary>
         internal void Render(float pos)
         {
             if (!started) { started = true; Startup(); }
-            Goto(loopType == LoopType.Yoyo && (loop & 1) == 1 ? duration - pos : pos);
+            Goto(pos);
         }
 
         /// <summary>Used by a sequence for its child: local is the time since the child's slot began.</summary>

@@ -25,14 +25,14 @@ namespace GoogleMobileAds.Api
         public static readonly AdSize Banner = new AdSize(320, 50);
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs { public string Message; }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
-    public class Reward : EventArgs { public string Type; public double Amount; }
+    public class Reward : EventArgs { }
 
     public class BannerView
     {
         readonly string adUnitId;
-        public bool isLoaded, isShowing;
+        public bool isShowing;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -40,13 +40,9 @@ namespace GoogleMobileAds.Api
             Debug.Log("[Ads] banner " + adUnitId + " " + adSize.width + "x" + adSize.height + " at " + position);
         }
 
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-
         public void LoadAd(AdRequest request)
         {
             Debug.Log("[Ads] banner load " + adUnitId + (AdRequest.testFill ? ": filled" : ": no fill"));
-            isLoaded = AdRequest.testFill;
-            if (!isLoaded && OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
         }
         public void Show() { isShowing = true; Debug.Log("[Ads] banner show"); }
         public void Hide() { isShowing = false; Debug.Log("[Ads] banner hide"); }
@@ -71,7 +67,7 @@ namespace GoogleMobileAds.Api
             Debug.Log("[Ads] " + kind + " load " + adUnitId + (AdRequest.testFill ? ": filled" : ": no fill"));
             loaded = AdRequest.testFill;
             if (loaded) { if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty); }
-            else if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            else if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
         }
 
         public bool IsLoaded() { return loaded; }
@@ -118,7 +114,7 @@ namespace GoogleMobileAds.Api
         {
             if (!Open()) return;
             if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
-            if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
+            if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
             Close();
         }
     }

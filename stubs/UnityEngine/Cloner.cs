@@ -46,7 +46,6 @@ namespace UnityEngine
             GameObject copy = rect ? new GameObject(original.name, typeof(RectTransform)) : new GameObject(original.name);
             copy.activeSelfValue = original.activeSelfValue;
             copy.tag = original.tag;
-            copy.layer = original.layer;
             map[original] = copy;
             map[original.transform] = copy.transform;
             if (parent != null) { copy.transform.parentValue = parent; parent.children.Add(copy.transform); }

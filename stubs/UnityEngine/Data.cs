@@ -132,10 +132,9 @@ namespace UnityEngine
             return t.IsSerializable;
         }
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
+            return JsonConvert.SerializeObject(obj, settings);
         }
 
         public static void FromJsonOverwrite(string json, object target)

@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> destroyQueue = new List<Object>();
-        static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
+        static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
         static int building;
         static bool inFrame;
@@ -34,9 +34,9 @@ namespace UnityEngine
         }
 
         #region Scenes
-        public static void RegisterScene(int buildIndex, string name, Action build)
+        public static void RegisterScene(int buildIndex, Action build)
         {
-            scenes[buildIndex] = new KeyValuePair<string, Action>(name, build);
+            scenes[buildIndex] = build;
         }
 
         /// <summary>Unloads the current scene (all objects not kept by DontDestroyOnLoad), then
@@ -46,9 +46,9 @@ namespace UnityEngine
             if (!scenes.ContainsKey(index)) throw new ArgumentException("Scene " + index + " is not registered");
             foreach (GameObject go in Objects())
                 if (!go.transform.root.gameObject.keepOnLoad) DestroyNow(go);
-            if (activeSceneIndex >= 0) SceneManager.RaiseUnloaded(new Scene(activeSceneIndex, scenes[activeSceneIndex].Key));
+            if (activeSceneIndex >= 0) SceneManager.RaiseUnloaded(new Scene());
             activeSceneIndex = index;
-            Build(scenes[index].Value);
+            Build(scenes[index]);
         }
 
         /// <summary>Builds objects with no messages sent, then wakes them in creation order, as a
@@ -76,7 +76,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in Objects()) DestroyNow(go);
-            if (activeSceneIndex >= 0) SceneManager.RaiseUnloaded(new Scene(activeSceneIndex, scenes[activeSceneIndex].Key));
+            if (activeSceneIndex >= 0) SceneManager.RaiseUnloaded(new Scene());
             SceneManager.ClearHandlers();
             activeSceneIndex = -1;
             objects.Clear();
@@ -122,7 +122,6 @@ namespace UnityEngine
                     pendingLoad = null;
                     LoadScene(op.sceneIndex);
                     op.progress = 1f;
-                    op.isDone = true;
                 }
             }
         }

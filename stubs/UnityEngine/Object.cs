@@ -62,7 +62,6 @@ namespace UnityEngine
         internal bool isAsset;
         internal bool awoken;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject(string name, params Type[] components)
         {

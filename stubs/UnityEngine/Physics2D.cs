@@ -59,8 +59,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
-        public Rigidbody2D rigidbody;
     }
 
     public static class Physics2D
@@ -117,8 +115,8 @@ namespace UnityEngine
                 if (into < 0) body.velocity -= normal * into;
                 if (body.touching.Add(other))
                 {
-                    Host.SendToObject(body.gameObject, "OnCollisionEnter2D", new Collision2D { collider = other, otherCollider = ball, rigidbody = body });
-                    Host.SendToObject(other.gameObject, "OnCollisionEnter2D", new Collision2D { collider = ball, otherCollider = other, rigidbody = body });
+                    Host.SendToObject(body.gameObject, "OnCollisionEnter2D", new Collision2D { collider = other });
+                    Host.SendToObject(other.gameObject, "OnCollisionEnter2D", new Collision2D { collider = ball });
                     if (!body.gameObject.activeInHierarchy) return;
                 }
             }

@@ -155,7 +155,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         static readonly Dictionary<string, int> hashes = new Dictionary<string, int>();
-        public int lastPlayedState;
         public static int StringToHash(string name)
         {
             int h;
@@ -167,7 +166,7 @@ namespace UnityEngine
             }
             return h;
         }
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { lastPlayedState = stateNameHash; }
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
     }
 
     public class CanvasGroup : Behaviour

@@ -173,9 +173,6 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public readonly int buildIndex;
-        public readonly string name;
-        public Scene(int buildIndex, string name) { this.buildIndex = buildIndex; this.name = name; }
     }
 
     public static class SceneManager
@@ -203,6 +200,5 @@ namespace UnityEngine
         internal int sceneIndex;
         public float progress;
         public bool allowSceneActivation = true;
-        public bool isDone;
     }
 }

@@ -11,7 +11,7 @@ public class CarouselTests : GameTest
         StartGame();
         Assert.Equal(1, Focus);
 
-        Session.Drag(4, 0, 3, 0, 1, 40);
+        Session.Run("drag 4 0 3 0 1");
         Assert.Equal(1, Focus);
         Assert.Equal(4.5f, InView<GoalBox>().Single().transform.position.x, 2);
 
@@ -44,7 +44,7 @@ public class CarouselTests : GameTest
         Assert.Equal(4, Focus);
         Assert.Equal(before - 18 * 0.3f, mountains.position.x, 2);
 
-        Session.Drag(6, 0, 1, 0, 4, 60);
+        Session.Run("drag 6 0 1 0 1");
         Assert.Equal(5, Focus);
         Assert.Equal(new[] { 4, 5, 6 }, LevelTransition.instance.rootLevels.Select(r => r.levelContain).OrderBy(l => l));
 
