@@ -106,6 +106,7 @@ public class AdsManager : Singleton<AdsManager>
 	{
 		// Each close creates a new InterstitialAd, so one is always loading for the next
 		// ShowInterstitial.
+		interstitial.Destroy ();
 		RequestInterstitial ();
 	}
 

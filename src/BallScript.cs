@@ -47,8 +47,7 @@ public class BallScript : BaseMonoBehaviour
 		float cameraHeight = 2f * Camera.main.orthographicSize;
 		float cameraWidth = cameraHeight * Camera.main.aspect;
 		boundHorizontal = cameraWidth / 2f + boundExtend;
-		// The camera's y offset is added only to the top bound, so the bottom check uses the
-		// negated top value rather than the camera's real lower edge.
+		// The top bound includes the camera's y offset; the bottom check mirrors it about that y.
 		boundVerticle = cameraHeight / 2f + boundExtend + Camera.main.transform.position.y;
 	}
 
@@ -70,7 +69,7 @@ public class BallScript : BaseMonoBehaviour
 			HideBall();
 			return;
 		}
-		if (t_transform.position.y < -boundVerticle)
+		if (t_transform.position.y < 2f * Camera.main.transform.position.y - boundVerticle)
 		{
 			HideBall();
 			return;

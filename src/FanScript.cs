@@ -184,7 +184,7 @@ public class FanScript : ActivableObject
 		if(this.activeCode != activeCode)
 			return;
 
-		if(isDefaultOn)
+		if(isDefaultOn || isAutomatic)
 		{
 			SetFanActive(true);
 		}

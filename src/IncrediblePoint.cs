@@ -26,6 +26,12 @@ public class IncrediblePoint : BaseObject, ICollideObject
 		Messenger.AddListener (GameEvent.LevelControl_ReadyLevel, OnReset);
 	}
 
+	private void OnDestroy ()
+	{
+		Messenger.RemoveListener (GameEvent.Game_LevelReset, OnReset);
+		Messenger.RemoveListener (GameEvent.LevelControl_ReadyLevel, OnReset);
+	}
+
 	public override void SaveObject ()
 	{
 		base.SaveObject ();

@@ -22,7 +22,7 @@ public class LevelDataManager : Singleton<LevelDataManager> {
 
         LevelData[] allLevelData = new LevelData[numTotalLevel];
         for (int i = 0; i < allLevelData.Length; i++) {
-            // Files are 1-based: index 0 loads Level_1. A missing file leaves a null entry.
+            // Files are 1-based: index 0 loads Level_1. A missing file is created as an empty level.
             allLevelData[i] = LoadLevelData(i+1);
         }
         return allLevelData;
@@ -38,6 +38,7 @@ public class LevelDataManager : Singleton<LevelDataManager> {
         if (levelData == null) {
             Debug.LogWarning("There is no data for level " + level + " yet!" + "\nCreated new one.");
             SaveLevelData(null, level);
+            levelData = Resources.Load<LevelData>("Level_Data/" + levelIdentifyLabel);
         }
         return levelData;
     }

@@ -153,7 +153,7 @@ public class LevelSelectManager : BaseMonoBehaviour, IWindowEventListener {
 	{
 		// Pages cover indices 0 to totalLevel + 1. With 30 levels and 15 per page there are 3
 		// pages, and the last one holds 30 and 31.
-		totalPage = (totalLevel / (numCol * numRow)) + 1;
+		totalPage = ((totalLevel + 1) / (numCol * numRow)) + 1;
 		// Knobs are centred on x = 0. With 3 pages and a spacing of 40, they sit at -40, 0 and 40.
 		float firstX = (-(totalPage - 1) * (knobHorizontalDistance / 2f));
 		for (int i = 0; i < totalPage; i++) {

@@ -43,8 +43,8 @@ public class ShootAreaOutline : BaseMonoBehaviour
 		// Dash count is floored. For example, width 2.1 gives (int)(2.1/0.7) = 3 dashes.
 		int numLine = (int)(parentWidth / (lineWidth + lineSpace));
 		// Leftover width is spread across the gaps. In the example, (2.1 − 1.9)/2 + 0.2 = 0.3 gap,
-		// so the dashes end flush with both corners. A single dash divides by zero here.
-		float space = (parentWidth - (lineWidth * numLine + lineSpace * (numLine - 1))) / (numLine - 1) + lineSpace;
+		// so the dashes end flush with both corners. A single dash has no gap to spread.
+		float space = (parentWidth - (lineWidth * numLine + lineSpace * (numLine - 1))) / Mathf.Max(1, numLine - 1) + lineSpace;
 		for(int i = 0; i < numLine; i++)
 		{
 			CreateLine(new Vector2(posStartLineTopBot + (lineWidth + space) * i, parentHeight / 2f - lineHeight / 2f), 0f);
@@ -54,7 +54,7 @@ public class ShootAreaOutline : BaseMonoBehaviour
 		//L e f t   a n d   R i g h t   l i n e .
 		float posStartLineLeftRight = parentHeight / 2f - lineWidth / 2f;
 		numLine = (int)(parentHeight / (lineWidth + lineSpace));
-		space = (parentHeight - (lineWidth * numLine + lineSpace * (numLine - 1))) / (numLine - 1) + lineSpace;
+		space = (parentHeight - (lineWidth * numLine + lineSpace * (numLine - 1))) / Mathf.Max(1, numLine - 1) + lineSpace;
 		for(int i = 0; i < numLine; i++)
 		{
 			// Side dashes are rotated 90°, so lineHeight becomes their thickness along x.

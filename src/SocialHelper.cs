@@ -48,6 +48,7 @@ public class SocialHelper : Singleton<SocialHelper> {
 		screenTexture.Apply ();
 
 		byte[] dataToSave = screenTexture.EncodeToPNG ();
+		Destroy (screenTexture);
 
 		// Named by the current time to the second, so captures taken in different seconds do not
 		// overwrite each other.
@@ -66,7 +67,7 @@ public class SocialHelper : Singleton<SocialHelper> {
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
             intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), shareMessage + "\nGet this game on Google Play: \n" + strStoreLink);
             intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), shareTitle);
-			intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject> ("setType", "image/png");
 
 			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");

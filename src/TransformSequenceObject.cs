@@ -34,6 +34,7 @@ public class TransformSequenceObject : ActivableObject
     //-----------Private property-------------
     private Sequence t_sequence;
     private SequenceState currentState = SequenceState.START_DELAY;
+    private bool isPaused;
     public float forwardSequenceSpeed = 1f;
     public float backwardSequenceSpeed = 4f;
     #endregion
@@ -171,6 +172,7 @@ public class TransformSequenceObject : ActivableObject
         //Move depending on if it's automatic or not
         if (isAutomatic)
         {
+            isPaused = true;
             t_sequence.Pause();
             return;
         }
@@ -190,6 +192,7 @@ public class TransformSequenceObject : ActivableObject
         //Move depending on if it's automatic or not
         if (isAutomatic)
         {
+            isPaused = false;
             t_sequence.Play();
             return;
         }
@@ -231,6 +234,7 @@ public class TransformSequenceObject : ActivableObject
 
     private void PlaySequenceBackward()
     {
+        currentState = SequenceState.PLAYING_BACKWARD;
         // SmoothRewind plays back from the current position instead of jumping, so a move
         // cancelled halfway backs out smoothly.
         t_sequence.SmoothRewind();
@@ -239,7 +243,8 @@ public class TransformSequenceObject : ActivableObject
 
     private void Update()
     {
-        if (t_sequence == null) return;
+        // A paused automatic object also holds its delays.
+        if (t_sequence == null || isPaused) return;
 
         switch (currentState)
         {

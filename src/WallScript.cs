@@ -105,9 +105,7 @@ public class WallScript : BaseObject
         float sideSpriteWidth, centerSpriteWidth, wallSpriteHeight;
         sideSpriteWidth = leftPiece.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
         centerSpriteWidth = centerPiece.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
-        // Unlike the runtime path, this height leaves out the centre piece's Y scale, so the
-        // collider can differ from what SetupWall produces.
-        wallSpriteHeight = centerPiece.GetComponent<SpriteRenderer>().sprite.bounds.size.y;
+        wallSpriteHeight = centerPiece.GetComponent<SpriteRenderer>().sprite.bounds.size.y * centerPiece.localScale.y;
 
         float remainWallSize = wallSize;
         remainWallSize -= sideSpriteWidth * 2;

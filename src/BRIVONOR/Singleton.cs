@@ -50,6 +50,11 @@ public class Singleton<T> : BaseMonoBehaviour where T : BaseMonoBehaviour
         SceneManager.sceneUnloaded += OnSceneUnloaded;
     }
 
+    void OnDestroy()
+    {
+        SceneManager.sceneUnloaded -= OnSceneUnloaded;
+    }
+
     /// <summary>
     /// This method is called when any scene is unloaded
     /// </summary>

@@ -92,6 +92,8 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { Load(); }
 
         public void Show() { if (Open()) Close(); }
+
+        public void Destroy() { Debug.Log("[Ads] interstitial destroy " + adUnitId); }
     }
 
     public class RewardBasedVideoAd : FullScreenAd

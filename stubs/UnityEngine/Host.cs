@@ -72,11 +72,11 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Destroys every object, the kept ones too, and forgets the scene: a fresh start.</summary>
+        /// <summary>Unloads the scene, then destroys every object, the kept ones too: a fresh start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in Objects()) DestroyNow(go);
             if (activeSceneIndex >= 0) SceneManager.RaiseUnloaded(new Scene());
+            foreach (GameObject go in Objects()) DestroyNow(go);
             SceneManager.ClearHandlers();
             activeSceneIndex = -1;
             objects.Clear();

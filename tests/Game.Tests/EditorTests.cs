@@ -88,7 +88,7 @@ public class EditorTests : GameTest
             Session.Click("NextLevelButton");
             Assert.Equal("6", LevelText);
             Assert.Empty(InView<BaseObject>());
-            LevelData level = LevelDataHelper.GetLevelData(6);
+            LevelData level = LevelEditHelper.GetCurrentLevelData();
             Assert.Equal(6, level.levelID);
             Assert.Empty(level.shootAreaData);
             Assert.Equal("6", File.ReadAllText("Assets/Resources/Count.txt"));

@@ -55,5 +55,9 @@ public class LevelBuildTests : GameTest
         IncrediblePoint star = Only<IncrediblePoint>(10, 30);
         Assert.NotNull(star.transform.parent.GetComponent<EmptyTransform>());
         Assert.Equal(new Vector3(0.5f, 0.5f, 0), star.transform.localPosition);
+
+        // A side short enough for a single dash still gets it on the outline.
+        area.Initialize(new ShootAreaData(area.transform, 3, 0.5f, 0));
+        Assert.All(dashes.Cast<Transform>().Where(d => d.gameObject.activeSelf), d => Assert.InRange(d.position.y, 0f, 1f));
     }
 }

@@ -46,6 +46,21 @@ public class LevelSelectTests : GameTest
     }
 
     [Fact]
+    public void TwoColumnPagesStillHoldTheEndPage()
+    {
+        Screen.SetResolution(1024, 768, false);
+        Reached(5);
+        DataManager.SaveLevelState(5, LevelState.GOOD);
+        StartGame();
+        Session.Drag(2, 0, 1, 0);
+        Assert.Equal(6, Focus);
+
+        Session.Click("LevelSelectButton");
+        Session.Wait(0.5f);
+        Near(Session.Find("PageKnob", 3).GetComponent<RectTransform>().anchoredPosition, Session.Find("PageKnobFocus").GetComponent<RectTransform>().anchoredPosition);
+    }
+
+    [Fact]
     public void ClosingBringsBackBannerSlingshotAndSliding()
     {
         Screen.SetResolution(1024, 768, false);

@@ -20,6 +20,13 @@ public class MechanicsTests : GameTest
         Session.Wait(2.5f);
         Assert.False(fan.fanWindZoneObj.activeSelf);
         Assert.Equal(rest, mover.controlTransform.localPosition.y, 2);
+
+        // A new aim lets the button go while the mover still waits out its start delay.
+        Session.Drag(-4, 1, -5.1f, -0.1f, 0);
+        for (int i = 0; i < 300 && !fan.fanWindZoneObj.activeSelf; i++) Session.Frame();
+        Session.Mouse(-4, 1, true);
+        Session.Wait(1.5f);
+        Assert.Equal(rest, mover.controlTransform.localPosition.y, 2);
     }
 
     [Fact]
