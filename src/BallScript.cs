@@ -18,7 +18,7 @@ public class BallScript : BaseMonoBehaviour
 
 	float ballSize;
 
-	float boundHorizontal, boundVerticle;
+	float boundHorizontal, boundVerticle, boundBottom;
 
 	public override void Awake()
 	{
@@ -47,8 +47,9 @@ public class BallScript : BaseMonoBehaviour
 		float cameraHeight = 2f * Camera.main.orthographicSize;
 		float cameraWidth = cameraHeight * Camera.main.aspect;
 		boundHorizontal = cameraWidth / 2f + boundExtend;
-		// The top bound includes the camera's y offset; the bottom check mirrors it about that y.
+		// Both vertical bounds follow the camera's y offset.
 		boundVerticle = cameraHeight / 2f + boundExtend + Camera.main.transform.position.y;
+		boundBottom = Camera.main.transform.position.y - cameraHeight / 2f - boundExtend;
 	}
 
 	void Update()
@@ -69,7 +70,7 @@ public class BallScript : BaseMonoBehaviour
 			HideBall();
 			return;
 		}
-		if (t_transform.position.y < 2f * Camera.main.transform.position.y - boundVerticle)
+		if (t_transform.position.y < boundBottom)
 		{
 			HideBall();
 			return;
