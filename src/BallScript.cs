@@ -104,7 +104,7 @@ public class BallScript : BaseMonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if (other.tag == "Goal" || other.tag == "Button" || other.tag == "Incredible")
+		if (other.tag == GameTag.Goal || other.tag == GameTag.Button || other.tag == GameTag.Incredible)
 		{
 			// These tags are looked up on a parent, while portals below are looked up on the hit
 			// collider itself.
@@ -112,7 +112,7 @@ public class BallScript : BaseMonoBehaviour
 			return;
 		}
 
-		if (other.tag == "Portal")
+		if (other.tag == GameTag.Portal)
 		{
 			other.GetComponent<ICollideObject>().TriggerEnter(this);
 			return;
@@ -121,7 +121,7 @@ public class BallScript : BaseMonoBehaviour
 
 	void OnCollisionEnter2D(Collision2D other)
 	{
-		if (other.collider.tag == "Goal")
+		if (other.collider.tag == GameTag.Goal)
 		{
 			other.collider.GetComponentInParent<ICollideObject>().CollisionEnter(this);
 		}

@@ -59,9 +59,9 @@ public class LevelRoot {
 
 		if (DataManager.LoadLevelState (level) == LevelState.LOCKED) {
 			// Locked levels get a pooled cover, shifted left by the gap so it spans the view.
-			Transform spawner = PoolingHelper.SpawnObject (ObjectPoolID.CoverImage).transform;
-			spawner.SetParent (rootTransform);
-			spawner.SetLocalXY (-LevelTransition.instance.levelDistanceExtend, Camera.main.transform.position.y);
+			Transform coverImage = PoolingHelper.SpawnObject (ObjectPoolID.CoverImage).transform;
+			coverImage.SetParent (rootTransform);
+			coverImage.SetLocalXY (-LevelTransition.instance.levelDistanceExtend, Camera.main.transform.position.y);
 		}
 
 		levelContain = level;
