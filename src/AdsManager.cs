@@ -132,8 +132,7 @@ public class AdsManager : Singleton<AdsManager>
 		// second and 80 the third.
 		int randomInt = ERandom.Range (0, 100);
 
-		PlatformAdsID adsID;
-		adsID = new PlatformAdsID ();
+		PlatformAdsID adsID = new PlatformAdsID ();
 
 
 

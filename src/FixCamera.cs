@@ -13,9 +13,6 @@ public class FixCamera : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        float oldHeight = Camera.main.orthographicSize * 2;
-        float oldWidth = oldHeight * Camera.main.aspect;
-
         float newHeight = desireWidth / Camera.main.aspect;
         Camera.main.orthographicSize = newHeight / 2;
 

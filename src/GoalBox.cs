@@ -127,7 +127,7 @@ public class GoalBox : BaseObject, ICollideObject
 
 
 		// Incredible points appear only once the level has been cleared at GOOD or better.
-		if (DataManager.GetLevelState (savedLevelState) <= 0)
+		if (DataManager.GetLevelState (savedLevelState) <= DataManager.GetLevelState (LevelState.UNLOCKED))
 		{
 			foreach (var point in incrediblePoints)
 			{
@@ -189,7 +189,7 @@ public class GoalBox : BaseObject, ICollideObject
 	/// </summary>
 	private void BoxClosed ()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	/// <summary>
@@ -197,7 +197,7 @@ public class GoalBox : BaseObject, ICollideObject
 	/// </summary>
 	private void BoxOpenned ()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	/// <summary>
@@ -243,13 +243,13 @@ public class GoalBox : BaseObject, ICollideObject
 	public void OpenDoors ()
 	{
 		currentBoxState = GoalBoxState.Openning;
-		base.enabled = true;
+		enabled = true;
 	}
 
 	public void CloseDoors ()
 	{
 		currentBoxState = GoalBoxState.Closing;
-		base.enabled = true;
+		enabled = true;
 	}
 
 	private void ChangeGoalBoxState (LevelState state)
@@ -298,7 +298,7 @@ public class GoalBox : BaseObject, ICollideObject
 			DataManager.SaveLevelState (levelIndex, currentLevelState);
 			savedLevelState = currentLevelState;
 
-			if (DataManager.GetLevelState (savedLevelState) >= 1)
+			if (DataManager.GetLevelState (savedLevelState) >= DataManager.GetLevelState (LevelState.GOOD))
 			{
 				foreach (var point in incrediblePoints)
 				{

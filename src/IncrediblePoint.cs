@@ -61,13 +61,13 @@ public class IncrediblePoint : BaseObject, ICollideObject
 	{
 		pointSpriteRenderer.color = colorOn;
 		// Color changes are applied once, then Update turns itself off until the state changes.
-		base.enabled = false;
+		enabled = false;
 	}
 
 	private void OnNormalState ()
 	{
 		pointSpriteRenderer.color = colorOff;
-		base.enabled = false;
+		enabled = false;
 	}
 
 	#region Interface functions
@@ -78,7 +78,7 @@ public class IncrediblePoint : BaseObject, ICollideObject
 
 	public void TriggerEnter (BallScript ball)
 	{
-		base.enabled = true;
+		enabled = true;
 
 		// The star effect spawns only on the first pickup. Repeat triggers still broadcast the
 		// check.
@@ -102,7 +102,7 @@ public class IncrediblePoint : BaseObject, ICollideObject
 
 	public void OnReset ()
 	{
-		base.enabled = true;
+		enabled = true;
 		currentState = PointState.Normal;
 	}
 

@@ -115,8 +115,7 @@ public class LevelButton : BaseMonoBehaviour
 
 	private void SetLevelButton (UILevelButton levelButton)
 	{
-		SpriteState spriteState;
-		spriteState = new SpriteState ();
+		SpriteState spriteState = new SpriteState ();
 		spriteState.pressedSprite = levelButton.sprPressed;
 		// The disabled sprite is set to the normal sprite, so the locked style keeps its own look
 		// when not interactable.

@@ -78,7 +78,7 @@ public class LevelSelectManager : BaseMonoBehaviour, IWindowEventListener {
 	public void RefreshLevelSelect ()
 	{
 		// The grid has not been built yet, so there is nothing to refresh.
-		if ((levelButtons.Count <= 0)) {
+		if (levelButtons.Count <= 0) {
 			return;
 		}
 
@@ -89,7 +89,7 @@ public class LevelSelectManager : BaseMonoBehaviour, IWindowEventListener {
 
 	public void MoveNextPage ()
 	{
-		if ((currentPageIndex >= totalPage - 1)) {
+		if (currentPageIndex >= totalPage - 1) {
 			return;
 		}
 		currentPageIndex++;
@@ -179,7 +179,7 @@ public class LevelSelectManager : BaseMonoBehaviour, IWindowEventListener {
 
 	void CreateLevelButton (int row, int col, Vector2 position)
 	{
-		RectTransform rectTransform = (Instantiate (levelButton) as GameObject).GetComponent<RectTransform> ();
+		RectTransform rectTransform = Instantiate (levelButton).GetComponent<RectTransform> ();
 		rectTransform.SetParent (rootLevelButtons);
 		rectTransform.anchoredPosition = position;
 		// SetParent keeps the world scale, so the local scale is reset to match the layout.
@@ -191,7 +191,7 @@ public class LevelSelectManager : BaseMonoBehaviour, IWindowEventListener {
 
 	void CreatePageKnob (Vector2 position)
 	{
-		RectTransform rectTransform = (Instantiate (pageKnob) as GameObject).GetComponent<RectTransform> ();
+		RectTransform rectTransform = Instantiate (pageKnob).GetComponent<RectTransform> ();
 		rectTransform.SetParent (rootLevelKnobs);
 		rectTransform.anchoredPosition = position;
 		rectTransform.localScale = Vector2.one;

@@ -38,9 +38,9 @@ public class LevelTransition : Singleton<LevelTransition> {
 		levelDistance = 2 * Camera.main.orthographicSize * Camera.main.aspect + levelDistanceExtend;
 		// With 3 roots and a spacing of 17, the roots sit at -17, 0 and 17. The wrap bounds are
 		// -19 and 34.
-		mostLeftLevelPosition = (int)((rootLevels.Count - 1) / 2f) * -levelDistance - levelDistanceExtend;
+		mostLeftLevelPosition = (rootLevels.Count - 1) / 2 * -levelDistance - levelDistanceExtend;
 		mostRightLevelPosition = mostLeftLevelPosition + rootLevels.Count * levelDistance + levelDistanceExtend;
-		focusRootIndex = (int)(rootLevels.Count / 2f);
+		focusRootIndex = rootLevels.Count / 2;
 		numTotalLevel = LevelDataHelper.GetNumTotalevel ();
 		int lastestLevel = DataManager.GetLastestLevel ();
 
@@ -52,7 +52,7 @@ public class LevelTransition : Singleton<LevelTransition> {
 
 	void ArrangeRootLevels ()
 	{
-		focusRootIndex = (int)(rootLevels.Count / 2f);
+		focusRootIndex = rootLevels.Count / 2;
 		for (int i = 0; i < rootLevels.Count; i++) {
 			rootLevels [i].rootTransform.localPosition = new Vector2 (mostLeftLevelPosition + levelDistanceExtend + i * levelDistance, 0);
 		}
@@ -171,7 +171,7 @@ public class LevelTransition : Singleton<LevelTransition> {
 	{
 		enabled = true;
 		// The focus stops at level 0, the intro page.
-		if (rootLevels [focusRootIndex].levelContain <= 00) {
+		if (rootLevels [focusRootIndex].levelContain <= 0) {
 			return;
 		}
 
@@ -186,7 +186,7 @@ public class LevelTransition : Singleton<LevelTransition> {
 		enabled = false;
 		ArrangeRootLevels ();
 
-		int midRootIndex = (int)((float)rootLevels.Count / (float)2);
+		int midRootIndex = rootLevels.Count / 2;
 		// This loop touches 2 * mid + 1 roots, so rootLevels.Count must be odd.
 		for (int i = -midRootIndex; i <= midRootIndex; i++) {
 			rootLevels [i + midRootIndex].LoadLevel (centerLevelIndex + i);

@@ -49,7 +49,7 @@ public class PoolingSystem : Singleton<PoolingSystem>
             mainPools.Add(startupPools[i].id, newObjectList);
             for (int j = 0; j < pool.amount; j++)
             {
-                GameObject newObjInstance = GameObject.Instantiate(pool.prefab) as GameObject;
+                GameObject newObjInstance = GameObject.Instantiate(pool.prefab);
                 newObjInstance.SetActive(false);
                 newObjInstance.name = startupPools[i].id.ToString() + "_" + j;
                 newObjInstance.transform.parent = poolParent.transform;
@@ -92,11 +92,11 @@ public class PoolingSystem : Singleton<PoolingSystem>
         }
 
         // and create new prefab, set new GameObject to current pool
-        GameObject obj1 = GameObject.Instantiate(prefab) as GameObject;
-        obj1.SetActive(true);
-        obj1.name = type.ToString() + "_" + currentPool.Count;
-        currentPool.Add(obj1);
-        return obj1;
+        GameObject newObjInstance = GameObject.Instantiate(prefab);
+        newObjInstance.SetActive(true);
+        newObjInstance.name = type.ToString() + "_" + currentPool.Count;
+        currentPool.Add(newObjInstance);
+        return newObjInstance;
     }
 
     // Get All alive object from pool
